@@ -1,0 +1,33 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public partial class DestroyYarn : MonoBehaviour
+{
+	public DestroyYarn()
+	{
+		delay = 1f;
+	}
+
+	public virtual void Awake()
+	{
+		// Started in Awake so the one-second countdown begins on creation.
+		StartCoroutine(WaitandDestroy());
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual IEnumerator WaitandDestroy()
+	{
+		// Scaled game time, so the countdown pauses while Time.timeScale is zero.
+		yield return  new WaitForSeconds(delay);
+		Destroy(gameObject);
+	}
+
+	public virtual void Main()
+	{
+	}
+}
