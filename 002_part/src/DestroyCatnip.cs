@@ -5,6 +5,8 @@ using UnityEngine;
 [Serializable]
 public partial class DestroyCatnip : MonoBehaviour
 {
+	public float delay;
+
 	public DestroyCatnip()
 	{
 		delay = 5f;

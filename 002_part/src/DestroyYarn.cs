@@ -5,6 +5,8 @@ using UnityEngine;
 [Serializable]
 public partial class DestroyYarn : MonoBehaviour
 {
+	public float delay;
+
 	public DestroyYarn()
 	{
 		delay = 1f;
