@@ -16,7 +16,7 @@ namespace UnityEngine
             GameObject copy = Engine.Copy(original, null, original.name + "(Clone)");
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            Engine.Change(copy, () => { });
+            Engine.Wake(copy);
             return copy;
         }
 
@@ -72,7 +72,7 @@ namespace UnityEngine
             Component component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
             components.Add(component);
-            Engine.Change(this, () => { });
+            Engine.Wake(this);
             return component;
         }
 
