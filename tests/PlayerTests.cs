@@ -99,7 +99,9 @@ public class PlayerTests : GameTest
         PlayerPrefs.SetInt("boughtgat", 1);
         Do("load Level1", "wait 0.02");
         Assert.True(Find("gatlingbutton").activeSelf);
-        Do("click PlayerGun gatlingun", "click GatSpawner shootGat", "click GatSpawner EnableShoot true", "wait 1");
+        Do("click PlayerGun gatlingun");
+        Assert.True(Get<MeshRenderer>("gatlingBarrel").enabled);
+        Do("click GatSpawner EnableShoot true", "wait 1");
         Assert.Equal(50, Count("GatBullet(Clone)"));
         Do("wait 9.1");
         Assert.True(SkillBarController.iscooldown);

@@ -49,7 +49,7 @@ public class WaveSpawner : MonoBehaviour
         vacuum.GetComponent<VacuumAI>().enabled = false;
         vacuumHealthBar.SetActive(false);
         StartCoroutine(waitforwave());
-        vaccuumAimassist.SetActive(true);
+        vaccuumAimassist.SetActive(wave == 10);
     }
 
     void Update()

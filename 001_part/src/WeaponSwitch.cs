@@ -54,6 +54,11 @@ public class WeaponSwitch : MonoBehaviour
     }
     public void gatlingun()
     {
+        gatlingMesh.enabled = true;
+        foreach (MeshRenderer m in gatling.transform.GetComponentsInChildren<MeshRenderer>())
+        {
+            m.enabled = true;
+        }
         SMG.SetActive(false);
         crosshairgat.SetActive(true);
         Food.SetActive(false);
