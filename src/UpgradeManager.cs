@@ -45,10 +45,10 @@ public class UpgradeManager : MonoBehaviour
     {
         // Purchases made later write only PlayerPrefs, so these flags reflect the state when the
         // shop opened.
-        boughtYarnUpgrade = PlayerPrefs.GetInt("boughtyarn") == 1 ? true : false;
-        boughtCatnipUpgrade = PlayerPrefs.GetInt("boughtcatnip") == 1 ? true : false;
-        boughtFoodUpgrade = PlayerPrefs.GetInt("boughtfood") == 1 ? true : false;
-        boughtgatUpgrade = PlayerPrefs.GetInt("boughtgat") == 1 ? true : false;
+        boughtYarnUpgrade = PlayerPrefs.GetInt("boughtyarn") == 1;
+        boughtCatnipUpgrade = PlayerPrefs.GetInt("boughtcatnip") == 1;
+        boughtFoodUpgrade = PlayerPrefs.GetInt("boughtfood") == 1;
+        boughtgatUpgrade = PlayerPrefs.GetInt("boughtgat") == 1;
         wordbubble1.SetActive(false);
         wordbubble2.SetActive(false);
         wordbubble3.SetActive(false);
