@@ -17,11 +17,11 @@ public class UpgradeManager : MonoBehaviour
     /// <summary>
     /// Prices in fishbones.
     /// </summary>
-    private int CatnipScore = 400;
-    private int YarnballScore = 600;
-    private int FoodScore = 800;
-    private int gatScore = 5000;
-    public static int HealthScore = 100;
+    private int CatnipPrice = 400;
+    private int YarnballPrice = 600;
+    private int FoodPrice = 800;
+    private int gatPrice = 5000;
+    public static int HealthPrice = 100;
     public GameObject infocat;
     public GameObject wordbubble1;
     public GameObject wordbubble2;
@@ -107,11 +107,11 @@ public class UpgradeManager : MonoBehaviour
     public void UpgradeCatnip()
     {
         // An item already owned also gets the insufficient-funds blink.
-        if (MenuButtonManager.fishboneCount >= CatnipScore && PlayerPrefs.GetInt("boughtcatnip") == 0)
+        if (MenuButtonManager.fishboneCount >= CatnipPrice && PlayerPrefs.GetInt("boughtcatnip") == 0)
         {
             // The balance is saved at once so the purchase survives quitting; for example 1000
             // minus 400 leaves 600.
-            MenuButtonManager.fishboneCount -= CatnipScore;
+            MenuButtonManager.fishboneCount -= CatnipPrice;
             PlayerPrefs.SetInt("fishbone", MenuButtonManager.fishboneCount);
             PlayerPrefs.SetInt("boughtcatnip", 1);
             soldout1.enabled = true;
@@ -124,9 +124,9 @@ public class UpgradeManager : MonoBehaviour
     }
     public void UpgradeYarnball()
     {
-        if (MenuButtonManager.fishboneCount >= YarnballScore && PlayerPrefs.GetInt("boughtyarn") == 0)
+        if (MenuButtonManager.fishboneCount >= YarnballPrice && PlayerPrefs.GetInt("boughtyarn") == 0)
         {
-            MenuButtonManager.fishboneCount -= YarnballScore;
+            MenuButtonManager.fishboneCount -= YarnballPrice;
             PlayerPrefs.SetInt("fishbone", MenuButtonManager.fishboneCount);
             soldout2.enabled = true;
             PlayerPrefs.SetInt("boughtyarn", 1);
@@ -139,9 +139,9 @@ public class UpgradeManager : MonoBehaviour
     }
     public void UpgradeFood()
     {
-        if (MenuButtonManager.fishboneCount >= FoodScore && PlayerPrefs.GetInt("boughtfood") == 0)
+        if (MenuButtonManager.fishboneCount >= FoodPrice && PlayerPrefs.GetInt("boughtfood") == 0)
         {
-            MenuButtonManager.fishboneCount -= FoodScore;
+            MenuButtonManager.fishboneCount -= FoodPrice;
             PlayerPrefs.SetInt("fishbone", MenuButtonManager.fishboneCount);
             PlayerPrefs.SetInt("boughtfood", 1);
             soldout3.enabled = true;
@@ -156,9 +156,9 @@ public class UpgradeManager : MonoBehaviour
     {
         // No ownership check: each buy costs 100 and adds one to boughtHealthUpgrade, worth 20
         // health when PlayerHealth applies it; 300 fishbones buy 3 for 60 health.
-        if (MenuButtonManager.fishboneCount >= HealthScore)
+        if (MenuButtonManager.fishboneCount >= HealthPrice)
         {
-            MenuButtonManager.fishboneCount -= HealthScore;
+            MenuButtonManager.fishboneCount -= HealthPrice;
             PlayerPrefs.SetInt("fishbone", MenuButtonManager.fishboneCount);
             // Not saved; the main menu cat resets it to 0 when the menu starts.
             boughtHealthUpgrade += 1;
@@ -171,9 +171,9 @@ public class UpgradeManager : MonoBehaviour
     public void gatling()
     {
         // At 5000 this is the most costly item.
-        if (MenuButtonManager.fishboneCount >= gatScore && PlayerPrefs.GetInt("boughtgat") == 0)
+        if (MenuButtonManager.fishboneCount >= gatPrice && PlayerPrefs.GetInt("boughtgat") == 0)
         {
-            MenuButtonManager.fishboneCount -= gatScore;
+            MenuButtonManager.fishboneCount -= gatPrice;
             PlayerPrefs.SetInt("fishbone", MenuButtonManager.fishboneCount);
             PlayerPrefs.SetInt("boughtgat", 1);
             soldout4.enabled = true;
