@@ -62,7 +62,6 @@ public class MainMenuCat1 : MonoBehaviour
             if (Spawns[spawner].name != "Spawn7" && PlayerPrefs.GetInt("addSound") == 1)
             {
                 AudioSource audio = GetComponent<AudioSource>();
-                GetComponent<AudioSource>();
                 audio.Play();
             }
         }
@@ -81,7 +80,6 @@ public class MainMenuCat1 : MonoBehaviour
             knockaudio.SetActive(true);
             yield return new WaitForSeconds(1f);
             AudioSource audio = GetComponent<AudioSource>();
-            GetComponent<AudioSource>();
             knockaudio.SetActive(false);
             audio.Play();
         }
