@@ -28,7 +28,6 @@ public class PlayerHealth : MonoBehaviour
 
     void Start()
     {
-        int fish = PlayerPrefs.GetInt("fishbone", MenuButtonManager.fishboneCount);
         if (PlayerPrefs.GetInt("addSound") == 1)
         {
             backgroundmusic.Play();

@@ -19,7 +19,6 @@ public class ScoreManager : MonoBehaviour
         score = PlayerPrefs.GetInt("score");
         // The current static highscore is the fallback when none is saved.
         highscore = PlayerPrefs.GetInt("highscore", highscore);
-        int fish = PlayerPrefs.GetInt("fishbone", MenuButtonManager.fishboneCount);
     }
     void Awake()
     {
