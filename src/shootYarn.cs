@@ -31,14 +31,14 @@ public class shootYarn : MonoBehaviour
             ParticleSystem ps = yarnball.GetComponent<ParticleSystem>();
             // The emission module is a struct handle, and setting enabled on it changes the
             // particle system itself.
-            var psEmmision = ps.emission;
-            psEmmision.enabled = true;
+            var psEmission = ps.emission;
+            psEmission.enabled = true;
         }
         else
         {
             ParticleSystem ps = yarnball.GetComponent<ParticleSystem>();
-            var psEmmision = ps.emission;
-            psEmmision.enabled = false;
+            var psEmission = ps.emission;
+            psEmission.enabled = false;
         }
 
 
@@ -75,8 +75,8 @@ public class shootYarn : MonoBehaviour
                 StartCoroutine(waitToShoot());
 
                 ParticleSystem ps = yarnball.GetComponent<ParticleSystem>();
-                var psEmmision = ps.emission;
-                psEmmision.enabled = true;
+                var psEmission = ps.emission;
+                psEmission.enabled = true;
             }
             else
             {
