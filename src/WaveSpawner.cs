@@ -49,7 +49,7 @@ public class WaveSpawner : MonoBehaviour
         vacuum.GetComponent<VacuumAI>().enabled = false;
         vacuumHealthBar.SetActive(false);
         StartCoroutine(waitforwave());
-        vaccuumAimassist.SetActive(wave == 10);
+        vaccuumAimassist.SetActive(wave == MaxWaves);
     }
 
     void Update()
@@ -222,7 +222,7 @@ public class WaveSpawner : MonoBehaviour
             checkdead = true;
         }
 
-        if (wave == 10)
+        if (wave == MaxWaves)
         {
             // Needs a FishSpawn on this same GameObject.
             GetComponent<FishSpawn>().CancelFish();
