@@ -45,7 +45,7 @@ public class WaveSpawner : MonoBehaviour
         // goes straight to the boss. Index 10 or more gives wave 0 or below, which matches no
         // branch, so nothing ever spawns.
         wave = MaxWaves - SceneManager.GetActiveScene().buildIndex;
-        Debug.Log("waave" + wave);
+        Debug.Log("wave" + wave);
         vacuum.GetComponent<VacuumAI>().enabled = false;
         vacuumHealthBar.SetActive(false);
         StartCoroutine(waitforwave());
