@@ -34,7 +34,7 @@ public class PlayerHealth : MonoBehaviour
         }
         GameOverCanvas.SetActive(false);
         // Awake runs before Start, so this shows startingHealth.
-        healthtext.text = string.Empty + currentHealth;
+        healthtext.text = currentHealth.ToString();
     }
     void HandleAdResult(ShowResult result)
     {
@@ -81,7 +81,7 @@ public class PlayerHealth : MonoBehaviour
             isDead = false;
             currentHealth = 100;
             healthSlider.value = currentHealth;
-            healthtext.text = string.Empty + currentHealth;
+            healthtext.text = currentHealth.ToString();
             continuewatchad = false;
         }
         // Each purchase adds 20 and the slider maximum becomes the new total; for example 70
@@ -91,7 +91,7 @@ public class PlayerHealth : MonoBehaviour
             currentHealth += (20 * UpgradeManager.boughtHealthUpgrade);
             healthSlider.maxValue = currentHealth;
             healthSlider.value = currentHealth;
-            healthtext.text = string.Empty + currentHealth;
+            healthtext.text = currentHealth.ToString();
             // Cleared so the purchases are applied only once.
             UpgradeManager.boughtHealthUpgrade = 0;
            
@@ -110,14 +110,14 @@ public class PlayerHealth : MonoBehaviour
             Debug.Log("Collided");
             currentHealth -= CheeseAmount;
             healthSlider.value = currentHealth;
-            healthtext.text = string.Empty + currentHealth;
+            healthtext.text = currentHealth.ToString();
         }
         else if (col.gameObject.tag == "Seed")
         {
             Debug.Log("Collided");
             currentHealth -= SeedAmount;
             healthSlider.value = currentHealth;
-            healthtext.text = string.Empty + currentHealth;
+            healthtext.text = currentHealth.ToString();
         }
     }
 }
