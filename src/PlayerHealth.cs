@@ -76,7 +76,7 @@ public class PlayerHealth : MonoBehaviour
         }
         // Revives with a flat 100 health, not startingHealth, and clears the flag so it applies
         // only once.
-        if (continuewatchad== true)
+        if (continuewatchad)
         {
             isDead = false;
             currentHealth = 100;
